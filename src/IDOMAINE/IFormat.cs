@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace VisualQualite.IDOMAINE
+{
+    public interface IFormat
+    {
+        //code PMSI + prise en charge
+        IChampPMSI ChampPMSI { get; set; }
+        List<IChampFormat> ChampFormat { get; set; }
+    }
+}

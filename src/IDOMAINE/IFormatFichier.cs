@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+
+namespace VisualQualite.IDOMAINE
+{
+    public interface IFormatFichier
+    {
+        List<IChampFormat> ChampsFormat { get; set; }
+    }
+}

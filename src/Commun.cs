@@ -3,11 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
-using Atih.Outils.ZipLib;
+using Quatevia.Outils.ZipLib;
 using VisualQualite.DAL;
 using VisualQualite.DOMAINE;
-using VisualQualite.IPROD;
-using VisualQualite.PRODUCTION;
 using System.Collections.Generic;
 using VisualQualite.Commun;
 namespace VisualQualite.SERVICE

@@ -7,7 +7,8 @@ namespace VisualQualite.Commun
             MCO = 0,
             HAD = 1,
             PSY = 2,
-            SSR = 3
+            SSR = 3,
+            SREA = 4
         }
     }
 }

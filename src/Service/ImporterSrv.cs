@@ -1,12 +1,9 @@
 using System;
-using Atih.ePMSI.ePmsiInfo;
+using Quatevia.ePMSI.ePmsiInfo;
 using VisualQualite.Commun;
 using VisualQualite.DAL;
-using VisualQualite.DATA;
 using VisualQualite.DOMAINE;
-using VisualQualite.IPROD;
-using VisualQualite.PRODUCTION;
-using static Atih.ePMSI.ePmsiInfo.EnumParamEpmsi;
+using static Quatevia.ePMSI.ePmsiInfo.EnumParamEpmsi;
 
 namespace VisualQualite.SERVICE
 {

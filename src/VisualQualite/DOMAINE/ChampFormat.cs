@@ -25,6 +25,11 @@ namespace VisualQualite.DOMAINE
 
         #region ===================== CONSTRUCTEUR ===================== 
 
+        public ChampFormat(string nom, int position, int longueur, DbType typedonnees)
+            : this(nom, position, longueur, typedonnees, null, null)
+        {
+        }
+
 
         public ChampFormat(string nom, int position, int longueur, DbType typedonnees, object valeur, string controle)
         {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using VisualQualite.Commun;
 using VisualQualite.DAL;
 using VisualQualite.DOMAINE;
-using VisualQualite.ETAT;
 using VisualQualite.IDOMAINE;
 // ReSharper disable InconsistentNaming
 

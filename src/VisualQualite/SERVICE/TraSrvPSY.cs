@@ -6,7 +6,6 @@ using System.Data;
 using VisualQualite.Commun;
 using VisualQualite.DAL;
 using VisualQualite.DOMAINE;
-using VisualQualite.ETAT;
 
 // ReSharper disable IdentifierTypo
 

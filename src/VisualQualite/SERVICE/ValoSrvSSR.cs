@@ -5,7 +5,6 @@ using System.IO;
 using VisualQualite.Commun;
 using VisualQualite.DAL;
 using VisualQualite.DOMAINE;
-using VisualQualite.ETAT;
 
 // ReSharper disable InconsistentNaming
 

@@ -854,7 +854,7 @@ namespace VisualQualite
 
                 #region Download data
                 // Récupère les données depuis le WebService
-                string uri = string.Format("https://epmsi.quatevia.sante.fr/findFileData.do?fileType={0}_qual_zip&year={1}&period={2}&statut={3}&champ={0}&finess={4}", new string[] { choixpmsi, annee, periode, statut, finess });
+                string uri = string.Format(System.Configuration.ConfigurationManager.AppSettings["URL_EPMSI"] + "findFileData.do?fileType={0}_qual_zip&year={1}&period={2}&statut={3}&champ={0}&finess={4}", new string[] { choixpmsi, annee, periode, statut, finess });
                 DownloadData(uri, Etat.RepTravailDefaut.TrimEnd('\\'));
                 #endregion
                 #region Unzip data

@@ -73,6 +73,7 @@ namespace VisualQualite.Commun
                     }
 
                     rollingFileAppender.File = repLogExecution + logName;
+                    rollingFileAppender.ActivateOptions();
 
                 }
             }

@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using VisualQualite.Commun;
+using VisualQualite.DAL;
+using VisualQualite.DOMAINE;
+using VisualQualite.SERVICE;
+using Xunit;
+using static VisualQualite.Tests.Donnees;
+
+namespace VisualQualite.Tests
+{
+    /// <summary>
+    /// Règles de lecture des fichiers PMSI et des résultats.
+    /// </summary>
+    public class ReglesTests
+    {
+        public ReglesTests()
+        {
+            Etat.BaseEtab = new GestionBase(null);
+        }
+
+        private static StreamReader Lignes(params string[] lignes)
+        {
+            return new StreamReader(new MemoryStream(Encoding.Default.GetBytes(string.Join("\n", lignes))));
+        }
+
+        [Fact]
+        public void GestionBase_lit_positions_fixes_et_champs_point_virgule_et_refuse_une_ligne_trop_courte()
+        {
+            Format format = new Format();
+            format.ChampFormat.Add(new ChampFormat("Fixe", 2, 3, DbType.String));
+            format.ChampFormat.Add(new ChampFormat("Separe", 1, 0, DbType.String));
+            Etat.BaseEtab.CreationNouvelleTable("CREATE TABLE T (Fixe varchar(3), Separe varchar(10))");
+            string requete = "INSERT INTO T (Fixe, Separe) values (@Fixe, @Separe)";
+
+            Etat.BaseEtab.DemarrerTransaction();
+            Etat.BaseEtab.InsertionParFichierParFormat(requete, Lignes("xxABC;un;deux", "yyDEF;trois"), format);
+            Etat.BaseEtab.ValiderTransaction();
+            Assert.Equal(new[] { new List<object> { "ABC", "un" }, new List<object> { "DEF", "trois" } }, Etat.BaseEtab.Selection("SELECT Fixe, Separe FROM T"));
+
+            Etat.BaseEtab.DemarrerTransaction();
+            Assert.Contains("Longueur incorrrecte: 'xxA'", Assert.Throws<VisualOvalideException>(() => Etat.BaseEtab.InsertionParFichierParFormat(requete, Lignes("xxA"), format)).Message);
+            Etat.BaseEtab.AnnulerTransaction();
+        }
+
+        [Fact]
+        public void Ligne_HPP_de_moins_de_40_caracteres_refusee()
+        {
+            string hpp = Path.Combine(Dossier("hpp"), Prefixe + ".hpp");
+            File.WriteAllLines(hpp, new[] { "RSS00000000000000001ADM0000000000000001" });
+
+            Assert.Contains("(40 caractères)", Assert.Throws<VisualOvalideException>(() => new HppSrvMCO().Enregistrer(hpp)).Message);
+        }
+
+        [Fact]
+        public void Signature_de_resultat_de_moins_de_24_caracteres_refusee()
+        {
+            var ligne = new List<object> { "00001SIGSTA00000000001", "TEST", "0000000001", "RSS", "ADM" };
+
+            Assert.Contains("(24 caractères)", Assert.Throws<VisualOvalideException>(() => new ResultSrvMCO().TransformationEnListObjetMCO(new List<List<object>> { ligne })).Message);
+        }
+    }
+}

@@ -38,11 +38,6 @@ namespace VisualQualite.Tests
             return dossier;
         }
 
-        public static string Champ(string valeur, int longueur)
-        {
-            return valeur.PadRight(longueur);
-        }
-
         private static void Zip(string chemin, Dictionary<string, string[]> fichiers)
         {
             using (ZipArchive zip = ZipFile.Open(chemin, ZipArchiveMode.Create))

@@ -15,8 +15,8 @@ namespace VisualQualite.Tests
             string sig1 = "00001SIGSTA00000000000001XXXXXXXX", sig2 = "00002SIGSTA00000000000002XXXXXXXX";
             string sauvegarde = Sauvegarde(new Dictionary<string, string[]> {
                 { Prefixe + ".tra", new[] {
-                    "0000000001" + Champ("RSS00000000000001", 30) + "ADM00000000000000001",
-                    "0000000002" + Champ("RSS00000000000002", 30) + "ADM00000000000000002" } },
+                    "0000000001" + "RSS00000000000001".PadRight(30) + "ADM00000000000000001",
+                    "0000000002" + "RSS00000000000002".PadRight(30) + "ADM00000000000000002" } },
                 { Prefixe + ".sta", new[] { "ETAB123450000000001|1|" + sig1, "ETAB123450000000002|1|" + sig2 } },
                 { Prefixe + ".hpp", new[] { "RSS00000000000001   HPPADM00000000000001" } } });
             Transmission("MCO", "DGF", sauvegarde, new Dictionary<string, string[]> {

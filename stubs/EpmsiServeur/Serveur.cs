@@ -27,11 +27,6 @@ namespace EpmsiServeur
             listener.BeginGetContext(Repondre, null);
         }
 
-        public void Arreter()
-        {
-            listener.Close();
-        }
-
         private void Repondre(IAsyncResult ar)
         {
             HttpListenerContext ctx;

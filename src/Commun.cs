@@ -119,7 +119,7 @@ namespace VisualQualite.SERVICE
                 if (!Etat.BaseEtab.VerificationTableExist("HPP")
                     && !Etat.BaseEtab.CreationNouvelleTable(
                     "CREATE TABLE HPP"
-                    + " (NumSejour varchar(20), NumAdmin varchar(9)); "
+                    + " (NumSejour varchar(20), NumAdmin varchar(9), UNIQUE (NumSejour, NumAdmin)); "
                     + "CREATE INDEX IDX_HPP_NUM_ADMIN on HPP (NumAdmin);"
                     )
                     )
@@ -665,7 +665,7 @@ namespace VisualQualite.SERVICE
                 if (!Etat.BaseEtab.VerificationTableExist("HPP")
                     && !Etat.BaseEtab.CreationNouvelleTable(
                     "CREATE TABLE HPP"
-                    + " (NumSejour varchar(7), NumAdmin varchar(20)); "
+                    + " (NumSejour varchar(7), NumAdmin varchar(20), UNIQUE (NumSejour, NumAdmin)); "
                     + "CREATE INDEX IDX_HPP_NUM_ADMIN on HPP (NumAdmin);"
                     )
                     )

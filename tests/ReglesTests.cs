@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using VisualQualite.Commun;
@@ -43,6 +45,52 @@ namespace VisualQualite.Tests
             Etat.BaseEtab.DemarrerTransaction();
             Assert.Contains("Longueur incorrrecte: 'xxA'", Assert.Throws<VisualOvalideException>(() => Etat.BaseEtab.InsertionParFichierParFormat(requete, Lignes("xxA"), format)).Message);
             Etat.BaseEtab.AnnulerTransaction();
+
+            // sans transaction ouverte, chaque import a la sienne : un import en erreur n'insère rien, même après un import réussi
+            Etat.BaseEtab.InsertionParFichierParFormat(requete, Lignes("xxGHI;quatre"), format);
+            Assert.Throws<VisualOvalideException>(() => Etat.BaseEtab.InsertionParFichierParFormat(requete, Lignes("xxJKL;cinq", "xxM"), format));
+            Assert.Equal(3, Etat.BaseEtab.SelectionCount("SELECT count(*) FROM T"));
+        }
+
+        [Fact]
+        public void GestionBase_lit_les_dates_de_8_et_de_6_caracteres()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            Format format = new Format();
+            format.ChampFormat.Add(new ChampFormat("D", 0, 0, DbType.DateTime));
+            Etat.BaseEtab.CreationNouvelleTable("CREATE TABLE D (D datetime)");
+            try
+            {
+                Etat.BaseEtab.InsertionParFichierParFormat("INSERT INTO D (D) values (@D)", Lignes("15032022", "150322"), format);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            var date = new List<object> { new DateTime(2022, 3, 15) };
+            Assert.Equal(new[] { date, date }, Etat.BaseEtab.Selection("SELECT D FROM D"));
+        }
+
+        [Fact]
+        public void HPP_sejours_en_double_supprimes_et_reimport_sans_perte()
+        {
+            string hpp = Path.Combine(Dossier("hpp"), Prefixe + ".hpp");
+            File.WriteAllLines(hpp, new[] {
+                "RSS00000000000000001ADM00000000000000001", "RSS00000000000000001ADM00000000000000002",
+                "RSS00000000000000002ADM00000000000000003", "RSS00000000000000002ADM00000000000000004",
+                "RSS00000000000000005ADM00000000000000005", "RSS00000000000000006ADM00000000000000005",
+                "RSS00000000000000007ADM00000000000000006", "RSS00000000000000008ADM00000000000000006",
+                "RSS00000000000000009ADM00000000000000009" });
+
+            new HppSrvMCO().Enregistrer(hpp);
+            Assert.Equal(new[] { new List<object> { "RSS00000000000000009" } }, Etat.BaseEtab.Selection("SELECT NumRSS FROM HPP"));
+
+            Etat.BaseEtab = new GestionBase(null);
+            new HppSrvHAD().EnregistrerDGF(hpp);
+            new HppSrvHAD().EnregistrerDGF(hpp);
+            Assert.Equal(new[] { new List<object> { "RSS00000000000000009" } }, Etat.BaseEtab.Selection("SELECT NumSejourHAD FROM HPP"));
         }
 
         [Fact]

@@ -15,9 +15,9 @@ namespace VisualQualite.DAL
         }
 
         //string de connexion base
-        public static string baseSQLite = RepTravail + nomBaseSQLite;
-        public static string connectionSQLite = baseSQLite + ";New=False;Compress=True;Version=3;";
-        public static string connectionSQLiteNew = baseSQLite + ";New=True;Compress=True;Version=3;";
+        public static string baseSQLite => RepTravail + nomBaseSQLite;
+        public static string connectionSQLite => baseSQLite + ";New=False;Compress=True;Version=3;";
+        public static string connectionSQLiteNew => baseSQLite + ";New=True;Compress=True;Version=3;";
 
 
 

@@ -496,6 +496,7 @@ namespace VisualQualite.DAL
                 if (flagTransaction)
                 {
                     _transactionSpecifique.Dispose();
+                    _transactionSpecifique = null;
                 }
             }
             return blnExecOK;
@@ -564,6 +565,7 @@ namespace VisualQualite.DAL
                 if (flagTransaction)
                 {
                     _transactionSpecifique.Dispose();
+                    _transactionSpecifique = null;
                 }
             }
             return blnExecOK;
@@ -794,7 +796,7 @@ namespace VisualQualite.DAL
                         {
                             try
                             {
-                                parametres.Value = DateTime.Parse(iChampFormat.Valeur.ToString().Substring(0, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(2, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(4, 4));
+                                parametres.Value = DateTime.Parse(iChampFormat.Valeur.ToString().Substring(0, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(2, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(4));
                             }
                             catch (FormatException fe2) // invalide
                             {
@@ -889,7 +891,7 @@ namespace VisualQualite.DAL
                         {
                             try
                             {
-                                retour = DateTime.Parse(iChampFormat.Valeur.ToString().Substring(0, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(2, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(4, 4));
+                                retour = DateTime.Parse(iChampFormat.Valeur.ToString().Substring(0, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(2, 2) + @"/" + iChampFormat.Valeur.ToString().Substring(4));
                             }
                             catch (FormatException fe2) // invalide
                             {

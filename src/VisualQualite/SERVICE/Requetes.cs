@@ -168,11 +168,11 @@ namespace VisualQualite.SERVICE
         /// <summary>
         /// Requete SQL pour supprimer les doublons de NumRSS dans la table HPP du PMSI MCO
         /// </summary>
-        public const string DELETE_HPP_NUMRSS_MCO = "DELETE FROM HPP WHERE NumRSS = (SELECT NumRSS FROM HPP group by NumRSS  having count(*) >1)";
+        public const string DELETE_HPP_NUMRSS_MCO = "DELETE FROM HPP WHERE NumRSS IN (SELECT NumRSS FROM HPP group by NumRSS  having count(*) >1)";
         /// <summary>
         ///  Requete SQL pour supprimer les doublons de NumAdminSejour dans la table HPP du PMSI MCO
         /// </summary>
-        public const string DELETE_HPP_NUMADMINSEJOUR_MCO = "DELETE FROM HPP WHERE NumAdminSejour = (SELECT NumAdminSejour FROM HPP group by NumAdminSejour  having count(*) >1)";
+        public const string DELETE_HPP_NUMADMINSEJOUR_MCO = "DELETE FROM HPP WHERE NumAdminSejour IN (SELECT NumAdminSejour FROM HPP group by NumAdminSejour  having count(*) >1)";
 
         /// <summary>
         /// requête de creation de la Table HPP du PMSI HAD DGF
@@ -185,11 +185,11 @@ namespace VisualQualite.SERVICE
         /// <summary>
         /// Requete SQL pour supprimer les doublons de NumSejourHAD dans la table HPP du PMSI HAD DGF
         /// </summary>
-        public const string DELETE_HPP_NUMSEJOURHAD_HAD_DGF = "DELETE FROM HPP WHERE NumSejourHAD = (SELECT NumSejourHAD FROM HPP group by NumSejourHAD having count(*) >1)";
+        public const string DELETE_HPP_NUMSEJOURHAD_HAD_DGF = "DELETE FROM HPP WHERE NumSejourHAD IN (SELECT NumSejourHAD FROM HPP group by NumSejourHAD having count(*) >1)";
         /// <summary>
         ///  Requete SQL pour supprimer les doublons de NumAdminSejour dans la table HPP du PMSI HAD DGF
         /// </summary>
-        public const string DELETE_HPP_NUMADMINSEJOUR_HAD_DGF = "DELETE FROM HPP WHERE NumAdminSejour = (SELECT NumAdminSejour FROM HPP group by NumAdminSejour having count(*) >1)";
+        public const string DELETE_HPP_NUMADMINSEJOUR_HAD_DGF = "DELETE FROM HPP WHERE NumAdminSejour IN (SELECT NumAdminSejour FROM HPP group by NumAdminSejour having count(*) >1)";
 
         /// <summary>
         /// requête de creation de la Table HPP du PMSI SSR
@@ -202,11 +202,11 @@ namespace VisualQualite.SERVICE
         /// <summary>
         /// Requete SQL pour supprimer les doublons de NumAdmin dans la table HPP du PMSI SSR
         /// </summary>
-        public const string DELETE_HPP_NUMADMIN_SSR = "DELETE FROM HPP WHERE NumAdmin = (SELECT NumAdmin FROM HPP group by NumAdmin  having count(*) >1)";
+        public const string DELETE_HPP_NUMADMIN_SSR = "DELETE FROM HPP WHERE NumAdmin IN (SELECT NumAdmin FROM HPP group by NumAdmin  having count(*) >1)";
         /// <summary>
         ///  Requete SQL pour supprimer les doublons de NumSejour dans la table HPP du PMSI SSR
         /// </summary>
-        public const string DELETE_HPP_NUMSEJOUR_SSR = "DELETE FROM HPP WHERE NumSejour = (SELECT NumSejour FROM HPP group by NumSejour  having count(*) >1)";
+        public const string DELETE_HPP_NUMSEJOUR_SSR = "DELETE FROM HPP WHERE NumSejour IN (SELECT NumSejour FROM HPP group by NumSejour  having count(*) >1)";
 
         /// <summary>
         /// requête de creation de la Table HPP du PMSI PSY
@@ -219,11 +219,11 @@ namespace VisualQualite.SERVICE
         /// <summary>
         /// Requete SQL pour supprimer les doublons de NumAdmin dans la table HPP du PMSI PSY
         /// </summary>
-        public const string DELETE_HPP_NUMADMIN_PSY = "DELETE FROM HPP WHERE NumAdmin = (SELECT NumAdmin FROM HPP group by NumAdmin  having count(*) >1)";
+        public const string DELETE_HPP_NUMADMIN_PSY = "DELETE FROM HPP WHERE NumAdmin IN (SELECT NumAdmin FROM HPP group by NumAdmin  having count(*) >1)";
         /// <summary>
         ///  Requete SQL pour supprimer les doublons de NumSejour dans la table HPP du PMSI PSY
         /// </summary>
-        public const string DELETE_HPP_NUMSEJOUR_PSY = "DELETE FROM HPP WHERE NumSejour = (SELECT NumSejour FROM HPP group by NumSejour  having count(*) >1)";
+        public const string DELETE_HPP_NUMSEJOUR_PSY = "DELETE FROM HPP WHERE NumSejour IN (SELECT NumSejour FROM HPP group by NumSejour  having count(*) >1)";
         #endregion
 
         #region Tables VALO MCO

@@ -50,15 +50,15 @@ namespace VisualQualite.SERVICE
                         }
                     }
                     if (Etat.BaseEtab.VerificationTableExist("HPP") &&
-                        !(Etat.BaseEtab.ExecuterRequete("DELETE FROM HPP WHERE NumAdminSejour = (SELECT NumAdminSejour FROM HPP group by NumAdminSejour  having count(*) >1)")))
+                        !(Etat.BaseEtab.ExecuterRequete("DELETE FROM HPP WHERE NumAdminSejour IN (SELECT NumAdminSejour FROM HPP group by NumAdminSejour  having count(*) >1)")))
                     {
-                        throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "DELETE FROM HPP WHERE NumAdminSejour = (SELECT NumAdminSejour FROM HPP group by NumAdminSejour  having count(*) >1)"));
+                        throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "DELETE FROM HPP WHERE NumAdminSejour IN (SELECT NumAdminSejour FROM HPP group by NumAdminSejour  having count(*) >1)"));
                     }
 
                     if (Etat.BaseEtab.VerificationTableExist("HPP") &&
-                        !(Etat.BaseEtab.ExecuterRequete("DELETE FROM HPP WHERE NumRSS = (SELECT NumRSS FROM HPP group by NumRSS  having count(*) >1)")))
+                        !(Etat.BaseEtab.ExecuterRequete("DELETE FROM HPP WHERE NumRSS IN (SELECT NumRSS FROM HPP group by NumRSS  having count(*) >1)")))
                     {
-                        throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "DELETE FROM HPP WHERE NumRSS = (SELECT NumRSS FROM HPP group by NumRSS  having count(*) >1)"));
+                        throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "DELETE FROM HPP WHERE NumRSS IN (SELECT NumRSS FROM HPP group by NumRSS  having count(*) >1)"));
                     }
                     Etat.BaseEtab.ValiderTransaction();
                 }
@@ -80,7 +80,7 @@ namespace VisualQualite.SERVICE
 
         private void CreationTable()
         {
-            String sRequete = "CREATE TABLE HPP (NumRSS varchar(20), NumAdminSejour varchar(9)); " +
+            String sRequete = "CREATE TABLE HPP (NumRSS varchar(20), NumAdminSejour varchar(9), UNIQUE (NumRSS, NumAdminSejour)); " +
                               "CREATE INDEX IDX_HPP_NUM_ADMIN on HPP (NumRSS);";
             try
             {

@@ -102,7 +102,7 @@ namespace VisualQualite.SERVICE
             {
                 if (!Etat.BaseEtab.VerificationTableExist("HPP"))
                 {
-                    if (!Etat.BaseEtab.CreationNouvelleTable("CREATE TABLE HPP (NumSejourHAD varchar(20), NumAdminSejour varchar(20));" + " CREATE INDEX IDX_HPP_NUM_ADMIN on HPP (NumAdminSejour);"))
+                    if (!Etat.BaseEtab.CreationNouvelleTable("CREATE TABLE HPP (NumSejourHAD varchar(20), NumAdminSejour varchar(20), UNIQUE (NumSejourHAD, NumAdminSejour));" + " CREATE INDEX IDX_HPP_NUM_ADMIN on HPP (NumAdminSejour);"))
                     {
                         throw new Exception(string.Format(MessageErreur.ERR_CREATION_TABLE, "HPP"));
                     }

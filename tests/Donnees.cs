@@ -55,9 +55,10 @@ namespace VisualQualite.Tests
         /// <summary>
         /// Paire de sauvegarde (in.zip avec les fichiers donnés, out.zip) dans un nouveau dossier.
         /// </summary>
-        public static string Sauvegarde(Dictionary<string, string[]> fichiers, bool avecRetour = true)
+        public static string Sauvegarde(Dictionary<string, string[]> fichiers, bool avecRetour = true, string dossier = null)
         {
-            string dossier = Dossier("sauvegarde");
+            dossier = dossier ?? Dossier("sauvegarde");
+            Directory.CreateDirectory(dossier);
             string nom = Path.Combine(dossier, Prefixe + ".20221015120000.");
             Zip(nom + "in.zip", fichiers);
             if (avecRetour) Zip(nom + "out.zip", new Dictionary<string, string[]> { { Prefixe + ".out.txt", new string[0] } });
@@ -73,15 +74,16 @@ namespace VisualQualite.Tests
         }
 
         /// <summary>
-        /// Transmission sur la plateforme : l'archive envoyée et, si donnés, les résultats qualité (lignes préfixées de la signature).
+        /// Transmission sur la plateforme : l'archive envoyée et, si donnés, les résultats qualité (lignes préfixées de la signature,
+        /// celle de l'archive envoyée si aucune n'est donnée).
         /// </summary>
-        public static void Transmission(string champ, string statut, string sauvegarde, Dictionary<string, string[]> qualite)
+        public static void Transmission(string champ, string statut, string sauvegarde, Dictionary<string, string[]> qualite, string signature = null)
         {
             string nom = Path.Combine(dossierEpmsi, Prefixe + "." + champ + "." + statut + ".");
             File.Copy(Directory.GetFiles(sauvegarde, "*.in.zip")[0], nom + "in.zip", true);
             File.Delete(nom + "qual.zip");
             if (qualite == null) return;
-            string signature = Signature(nom + "in.zip");
+            signature = signature ?? Signature(nom + "in.zip");
             Zip(nom + "qual.zip", qualite.ToDictionary(q => q.Key, q => new[] { "entete" }.Concat(q.Value.Select(l => signature + ";" + l)).ToArray()));
         }
 
@@ -91,9 +93,15 @@ namespace VisualQualite.Tests
         }
 
         /// <summary>
-        /// Fenêtre principale comme Main la crée, ses champs remplis, puis clic sur "Télécharger les données QUALITE".
+        /// Titres des boîtes de message ouvertes par le dernier Traiter.
         /// </summary>
-        public static string Traiter(string champ, string statut, string sauvegarde)
+        public static readonly List<string> Messages = new List<string>();
+
+        /// <summary>
+        /// Fenêtre principale comme Main la crée, ses champs remplis (sans dossier des sauvegardes : l'emplacement par défaut),
+        /// puis clic sur "Télécharger les données QUALITE" ; chaque boîte de message reçoit la réponse que donne repondre de son titre (OK sinon).
+        /// </summary>
+        public static string Traiter(string champ, string statut, string sauvegarde, Func<string, DialogResult> repondre = null)
         {
             string sortie = Dossier("sortie");
             using (FrmVisualQualite fenetre = new FrmVisualQualite())
@@ -103,14 +111,26 @@ namespace VisualQualite.Tests
                 Controle<RadioButton>(fenetre, statut == "DGF" ? "rbDaf" : "rbOqn").Checked = true;
                 Controle<RadioButton>(fenetre, "rb" + champ).Checked = true;
                 Controle<ComboBox>(fenetre, "cbxdate").SelectedItem = "2022 - M3";
-                Controle<CheckBox>(fenetre, "cbUseDefaultDir").Checked = false;
-                Controle<TextBox>(fenetre, "tbRepSauvegardes").Text = sauvegarde;
+                Controle<CheckBox>(fenetre, "cbUseDefaultDir").Checked = sauvegarde == null;
+                if (sauvegarde != null) Controle<TextBox>(fenetre, "tbRepSauvegardes").Text = sauvegarde;
                 Controle<TextBox>(fenetre, "tbRepSortie").Text = sortie;
                 Controle<TextBox>(fenetre, "tbRepDonneesTelechargees").Text = sortie;
-                Controle<Button>(fenetre, "btTraiter").PerformClick();
+                Messages.Clear();
+                using (Timer minuterie = new Timer { Interval = 50 })
+                {
+                    minuterie.Tick += (s, e) =>
+                    {
+                        foreach (Form boite in Application.OpenForms.Cast<Form>().Where(f => f != fenetre && f.Modal && f.DialogResult == DialogResult.None).ToList())
+                        {
+                            Messages.Add(boite.Text);
+                            boite.DialogResult = repondre == null ? DialogResult.OK : repondre(boite.Text);
+                        }
+                    };
+                    minuterie.Start();
+                    Controle<Button>(fenetre, "btTraiter").PerformClick();
+                }
                 fenetre.Close();
             }
-            Xunit.Assert.Contains("STATUT DU TRAITEMENT : SUCCES", File.ReadAllText(Path.Combine(sortie, "log_tt.txt"), Encoding.Default));
             return sortie;
         }
 
@@ -120,6 +140,7 @@ namespace VisualQualite.Tests
         public static string[] Resultat(string sortie, string fichierResultat)
         {
             string log = File.ReadAllText(Path.Combine(sortie, "log_tt.txt"), Encoding.Default);
+            Xunit.Assert.Contains("STATUT DU TRAITEMENT : SUCCES", log);
             string resultat = Path.Combine(sortie, Prefixe + "." + fichierResultat);
             string[] lignes = File.ReadAllLines(resultat, Encoding.Default);
             Xunit.Assert.Contains("FICHIER RESULTAT     : " + sortie + "\\" + Prefixe + "." + fichierResultat + " avec " + (lignes.Length - 1) + " ligne(s)", log);

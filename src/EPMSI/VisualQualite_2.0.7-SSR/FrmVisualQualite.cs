@@ -135,18 +135,7 @@ namespace VisualQualite
 
                 if (cbUseDefaultDir.Checked)
                 {
-                    if (rbDaf.Checked)
-                    {
-                        tbRepSauvegardes.Text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ATIH\GENRHA\sauvegarde";
-                    }
-                    else if (rbOqn.Checked)
-                    {
-                        tbRepSauvegardes.Text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ATIH\AGRAF_SSR\sauvegarde";
-                    }
-                    else
-                    {
-                        tbRepSauvegardes.Text = string.Empty;
-                    }
+                    SelectDefaultDirectoryArchive();
                 }
 
                 string annee = cbxdate.Text.Substring(0, 4);
@@ -805,6 +794,8 @@ namespace VisualQualite
                     {
                         if (response != null) response.Close();
                         if (request != null) request = null;
+                        DownloadData(url, RepTmp);
+                        return;
                     }
                 }
                 if (exept.Status == WebExceptionStatus.ConnectFailure)
@@ -817,7 +808,10 @@ namespace VisualQualite
                 {
                     if (response != null) response.Close();
                     if (request != null) request = null;
+                    DownloadData(url, RepTmp);
+                    return;
                 }
+                throw;
             }
             catch
             {
@@ -980,7 +974,7 @@ namespace VisualQualite
                         }
                     }
 
-                    if (saveValo || psyR3A)
+                    if (saveValo || (psyR3A && psyRPSA))
                     {
                         fictype = this.GetSelectedChamp();
                         switch (fictype)
@@ -992,7 +986,7 @@ namespace VisualQualite
                                 this.CreateValoFileResultHAD(ValoFileName, finess, string.Format("{0}\\{1}.qualite_{2}.csv", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
                                 break;
                             case Commun.Tools.Champ.PSY:
-                                this.CreateValoFileResultPSY(ValoFileName, ValoFileName3, finess, string.Format("{0}\\{1}.qualite_{2}", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
+                                this.CreateValoFileResultPSY(saveValo ? ValoFileName : string.Empty, ValoFileName3, finess, string.Format("{0}\\{1}.qualite_{2}", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
                                 break;
                             case Commun.Tools.Champ.SSR:
                                 this.CreateValoFileResultSSR(ValoFileName, finess, string.Format("{0}\\{1}.qualite_{2}.csv", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));

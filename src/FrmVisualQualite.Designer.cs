@@ -32,25 +32,25 @@ namespace VisualQualite
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fichierToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.quitterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.paramétrageToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.paramétrageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.paramétrageEPopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.manuelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.aProposToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.txtPeriode = new System.Windows.Forms.Label();
+            this.lblPeriode = new System.Windows.Forms.Label();
             this.cbxdate = new System.Windows.Forms.ComboBox();
             this.btRepDonneesTelechargees = new System.Windows.Forms.Button();
             this.btQuitter = new System.Windows.Forms.Button();
-            this.cbUseSauvegardeDir = new System.Windows.Forms.Label();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.lblRepDonneesTelechargees = new System.Windows.Forms.Label();
+            this.grbArchives = new System.Windows.Forms.GroupBox();
             this.btRepSauvegardes = new System.Windows.Forms.Button();
             this.tbRepSauvegardes = new System.Windows.Forms.TextBox();
             this.cbUseDefaultDir = new System.Windows.Forms.CheckBox();
             this.btTraiter = new System.Windows.Forms.Button();
             this.tbRepDonneesTelechargees = new System.Windows.Forms.TextBox();
             this.grbIdentEtab = new System.Windows.Forms.GroupBox();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.pnlChamp = new System.Windows.Forms.Panel();
             this.rbSSR = new System.Windows.Forms.RadioButton();
             this.rbPSY = new System.Windows.Forms.RadioButton();
             this.rbMCO = new System.Windows.Forms.RadioButton();
@@ -58,24 +58,24 @@ namespace VisualQualite
             this.lbChamp = new System.Windows.Forms.Label();
             this.rbOqn = new System.Windows.Forms.RadioButton();
             this.rbDaf = new System.Windows.Forms.RadioButton();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblStatut = new System.Windows.Forms.Label();
             this.txtFINESS = new System.Windows.Forms.TextBox();
             this.lblFINESS = new System.Windows.Forms.Label();
             this.btRepFicsSortie = new System.Windows.Forms.Button();
-            this.label2 = new System.Windows.Forms.Label();
+            this.lblRepSortie = new System.Windows.Forms.Label();
             this.tbRepSortie = new System.Windows.Forms.TextBox();
             this.menuStrip1.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.grbArchives.SuspendLayout();
             this.grbIdentEtab.SuspendLayout();
-            this.panel1.SuspendLayout();
+            this.pnlChamp.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fichierToolStripMenuItem,
-            this.paramétrageToolStripMenuItem3,
-            this.toolStripMenuItem1});
+            this.paramétrageToolStripMenuItem,
+            this.aideToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(707, 24);
@@ -97,30 +97,30 @@ namespace VisualQualite
             this.quitterToolStripMenuItem.Text = "Fermer l\'application";
             this.quitterToolStripMenuItem.Click += new System.EventHandler(this.btQuitter_Click);
             // 
-            // paramétrageToolStripMenuItem3
+            // paramétrageToolStripMenuItem
             // 
-            this.paramétrageToolStripMenuItem3.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2});
-            this.paramétrageToolStripMenuItem3.Name = "paramétrageToolStripMenuItem3";
-            this.paramétrageToolStripMenuItem3.Size = new System.Drawing.Size(86, 20);
-            this.paramétrageToolStripMenuItem3.Text = "Paramétrage";
+            this.paramétrageToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.paramétrageEPopToolStripMenuItem});
+            this.paramétrageToolStripMenuItem.Name = "paramétrageToolStripMenuItem";
+            this.paramétrageToolStripMenuItem.Size = new System.Drawing.Size(86, 20);
+            this.paramétrageToolStripMenuItem.Text = "Paramétrage";
             // 
-            // paramétrageEPopEtRépertoiresToolStripMenuItem2
+            // paramétrageEPopToolStripMenuItem
             // 
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Name = "paramétrageEPopEtRépertoiresToolStripMenuItem2";
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Size = new System.Drawing.Size(178, 22);
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Text = "Paramétrage e-POP";
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Click += new System.EventHandler(this.paramétrageEPopEtRépertoiresToolStripMenuItem2_Click);
+            this.paramétrageEPopToolStripMenuItem.Name = "paramétrageEPopToolStripMenuItem";
+            this.paramétrageEPopToolStripMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.paramétrageEPopToolStripMenuItem.Text = "Paramétrage e-POP";
+            this.paramétrageEPopToolStripMenuItem.Click += new System.EventHandler(this.paramétrageEPopToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // aideToolStripMenuItem
             // 
-            this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.aideToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.manuelToolStripMenuItem,
             this.toolStripSeparator1,
             this.aProposToolStripMenuItem});
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(24, 20);
-            this.toolStripMenuItem1.Text = "?";
+            this.aideToolStripMenuItem.Name = "aideToolStripMenuItem";
+            this.aideToolStripMenuItem.Size = new System.Drawing.Size(24, 20);
+            this.aideToolStripMenuItem.Text = "?";
             // 
             // manuelToolStripMenuItem
             // 
@@ -141,14 +141,14 @@ namespace VisualQualite
             this.aProposToolStripMenuItem.Text = "A Propos";
             this.aProposToolStripMenuItem.Click += new System.EventHandler(this.mniAPropos_Click);
             // 
-            // txtPeriode
+            // lblPeriode
             // 
-            this.txtPeriode.AutoSize = true;
-            this.txtPeriode.Location = new System.Drawing.Point(7, 139);
-            this.txtPeriode.Name = "txtPeriode";
-            this.txtPeriode.Size = new System.Drawing.Size(52, 13);
-            this.txtPeriode.TabIndex = 28;
-            this.txtPeriode.Text = "Période : ";
+            this.lblPeriode.AutoSize = true;
+            this.lblPeriode.Location = new System.Drawing.Point(7, 139);
+            this.lblPeriode.Name = "lblPeriode";
+            this.lblPeriode.Size = new System.Drawing.Size(52, 13);
+            this.lblPeriode.TabIndex = 28;
+            this.lblPeriode.Text = "Période : ";
             // 
             // cbxdate
             // 
@@ -199,26 +199,26 @@ namespace VisualQualite
             this.btQuitter.UseVisualStyleBackColor = true;
             this.btQuitter.Click += new System.EventHandler(this.btQuitter_Click);
             // 
-            // cbUseSauvegardeDir
+            // lblRepDonneesTelechargees
             // 
-            this.cbUseSauvegardeDir.AutoSize = true;
-            this.cbUseSauvegardeDir.Location = new System.Drawing.Point(204, 116);
-            this.cbUseSauvegardeDir.Name = "cbUseSauvegardeDir";
-            this.cbUseSauvegardeDir.Size = new System.Drawing.Size(239, 13);
-            this.cbUseSauvegardeDir.TabIndex = 26;
-            this.cbUseSauvegardeDir.Text = "Emplacement d\'export des données téléchargées";
+            this.lblRepDonneesTelechargees.AutoSize = true;
+            this.lblRepDonneesTelechargees.Location = new System.Drawing.Point(204, 116);
+            this.lblRepDonneesTelechargees.Name = "lblRepDonneesTelechargees";
+            this.lblRepDonneesTelechargees.Size = new System.Drawing.Size(239, 13);
+            this.lblRepDonneesTelechargees.TabIndex = 26;
+            this.lblRepDonneesTelechargees.Text = "Emplacement d\'export des données téléchargées";
             // 
-            // groupBox2
+            // grbArchives
             // 
-            this.groupBox2.Controls.Add(this.btRepSauvegardes);
-            this.groupBox2.Controls.Add(this.tbRepSauvegardes);
-            this.groupBox2.Controls.Add(this.cbUseDefaultDir);
-            this.groupBox2.Location = new System.Drawing.Point(201, 36);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(495, 69);
-            this.groupBox2.TabIndex = 24;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Emplacement des archives";
+            this.grbArchives.Controls.Add(this.btRepSauvegardes);
+            this.grbArchives.Controls.Add(this.tbRepSauvegardes);
+            this.grbArchives.Controls.Add(this.cbUseDefaultDir);
+            this.grbArchives.Location = new System.Drawing.Point(201, 36);
+            this.grbArchives.Name = "grbArchives";
+            this.grbArchives.Size = new System.Drawing.Size(495, 69);
+            this.grbArchives.TabIndex = 24;
+            this.grbArchives.TabStop = false;
+            this.grbArchives.Text = "Emplacement des archives";
             // 
             // btRepSauvegardes
             // 
@@ -274,13 +274,13 @@ namespace VisualQualite
             // 
             // grbIdentEtab
             // 
-            this.grbIdentEtab.Controls.Add(this.panel1);
+            this.grbIdentEtab.Controls.Add(this.pnlChamp);
             this.grbIdentEtab.Controls.Add(this.lbChamp);
-            this.grbIdentEtab.Controls.Add(this.txtPeriode);
+            this.grbIdentEtab.Controls.Add(this.lblPeriode);
             this.grbIdentEtab.Controls.Add(this.rbOqn);
             this.grbIdentEtab.Controls.Add(this.cbxdate);
             this.grbIdentEtab.Controls.Add(this.rbDaf);
-            this.grbIdentEtab.Controls.Add(this.label1);
+            this.grbIdentEtab.Controls.Add(this.lblStatut);
             this.grbIdentEtab.Controls.Add(this.txtFINESS);
             this.grbIdentEtab.Controls.Add(this.lblFINESS);
             this.grbIdentEtab.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -291,16 +291,16 @@ namespace VisualQualite
             this.grbIdentEtab.TabStop = false;
             this.grbIdentEtab.Text = "Identification établissement";
             // 
-            // panel1
+            // pnlChamp
             // 
-            this.panel1.Controls.Add(this.rbSSR);
-            this.panel1.Controls.Add(this.rbPSY);
-            this.panel1.Controls.Add(this.rbMCO);
-            this.panel1.Controls.Add(this.rbHAD);
-            this.panel1.Location = new System.Drawing.Point(59, 77);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(124, 48);
-            this.panel1.TabIndex = 28;
+            this.pnlChamp.Controls.Add(this.rbSSR);
+            this.pnlChamp.Controls.Add(this.rbPSY);
+            this.pnlChamp.Controls.Add(this.rbMCO);
+            this.pnlChamp.Controls.Add(this.rbHAD);
+            this.pnlChamp.Location = new System.Drawing.Point(59, 77);
+            this.pnlChamp.Name = "pnlChamp";
+            this.pnlChamp.Size = new System.Drawing.Size(124, 48);
+            this.pnlChamp.TabIndex = 28;
             // 
             // rbSSR
             // 
@@ -380,14 +380,14 @@ namespace VisualQualite
             this.rbDaf.UseVisualStyleBackColor = true;
             this.rbDaf.CheckedChanged += new System.EventHandler(this.rbDaf_CheckedChanged);
             // 
-            // label1
+            // lblStatut
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(7, 54);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(41, 13);
-            this.label1.TabIndex = 29;
-            this.label1.Text = "Statut :";
+            this.lblStatut.AutoSize = true;
+            this.lblStatut.Location = new System.Drawing.Point(7, 54);
+            this.lblStatut.Name = "lblStatut";
+            this.lblStatut.Size = new System.Drawing.Size(41, 13);
+            this.lblStatut.TabIndex = 29;
+            this.lblStatut.Text = "Statut :";
             // 
             // txtFINESS
             // 
@@ -418,14 +418,14 @@ namespace VisualQualite
             this.btRepFicsSortie.UseVisualStyleBackColor = true;
             this.btRepFicsSortie.Click += new System.EventHandler(this.btRepFicsSortie_Click);
             // 
-            // label2
+            // lblRepSortie
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(204, 162);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(170, 13);
-            this.label2.TabIndex = 29;
-            this.label2.Text = "Emplacement des fichiers en sortie";
+            this.lblRepSortie.AutoSize = true;
+            this.lblRepSortie.Location = new System.Drawing.Point(204, 162);
+            this.lblRepSortie.Name = "lblRepSortie";
+            this.lblRepSortie.Size = new System.Drawing.Size(170, 13);
+            this.lblRepSortie.TabIndex = 29;
+            this.lblRepSortie.Text = "Emplacement des fichiers en sortie";
             // 
             // tbRepSortie
             // 
@@ -441,13 +441,13 @@ namespace VisualQualite
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(707, 275);
             this.Controls.Add(this.btRepFicsSortie);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.lblRepSortie);
             this.Controls.Add(this.tbRepSortie);
             this.Controls.Add(this.btTraiter);
             this.Controls.Add(this.btRepDonneesTelechargees);
             this.Controls.Add(this.btQuitter);
-            this.Controls.Add(this.cbUseSauvegardeDir);
-            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.lblRepDonneesTelechargees);
+            this.Controls.Add(this.grbArchives);
             this.Controls.Add(this.tbRepDonneesTelechargees);
             this.Controls.Add(this.grbIdentEtab);
             this.Controls.Add(this.menuStrip1);
@@ -456,16 +456,16 @@ namespace VisualQualite
             this.Name = "FrmVisualQualite";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "VisualQualité 2022";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmVisualOvalide_FormClosing);
-            this.Load += new System.EventHandler(this.FrmVisualOvalide_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmVisualQualite_FormClosing);
+            this.Load += new System.EventHandler(this.FrmVisualQualite_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
+            this.grbArchives.ResumeLayout(false);
+            this.grbArchives.PerformLayout();
             this.grbIdentEtab.ResumeLayout(false);
             this.grbIdentEtab.PerformLayout();
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
+            this.pnlChamp.ResumeLayout(false);
+            this.pnlChamp.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -36,17 +36,17 @@ namespace VisualQualite
 
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fichierToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
-        private System.Windows.Forms.Label txtPeriode;
+        private System.Windows.Forms.ToolStripMenuItem aideToolStripMenuItem;
+        private System.Windows.Forms.Label lblPeriode;
         private System.Windows.Forms.ComboBox cbxdate;
 
         private Button btRepDonneesTelechargees;
 
         private Button btQuitter;
 
-        private Label cbUseSauvegardeDir;
+        private Label lblRepDonneesTelechargees;
 
-        private GroupBox groupBox2;
+        private GroupBox grbArchives;
         private Button btRepSauvegardes;
         private TextBox tbRepSauvegardes;
         private CheckBox cbUseDefaultDir;
@@ -56,23 +56,23 @@ namespace VisualQualite
         private GroupBox grbIdentEtab;
         private RadioButton rbOqn;
         private RadioButton rbDaf;
-        private Label label1;
+        private Label lblStatut;
         private TextBox txtFINESS;
         private Label lblFINESS;
         private ToolStripMenuItem quitterToolStripMenuItem;
         private ToolStripMenuItem manuelToolStripMenuItem;
         private ToolStripMenuItem aProposToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
-        private ToolStripMenuItem paramétrageToolStripMenuItem3;
-        private ToolStripMenuItem paramétrageEPopEtRépertoiresToolStripMenuItem2;
+        private ToolStripMenuItem paramétrageToolStripMenuItem;
+        private ToolStripMenuItem paramétrageEPopToolStripMenuItem;
         private RadioButton rbMCO;
         private Label lbChamp;
         private RadioButton rbSSR;
         private RadioButton rbPSY;
         private RadioButton rbHAD;
-        private Panel panel1;
+        private Panel pnlChamp;
         private Button btRepFicsSortie;
-        private Label label2;
+        private Label lblRepSortie;
         private TextBox tbRepSortie;
 
         #endregion
@@ -103,7 +103,7 @@ namespace VisualQualite
             return _strTitreDeLaFenetre;
         }
 
-        private void FrmVisualOvalide_Load(object sender, System.EventArgs e)
+        private void FrmVisualQualite_Load(object sender, System.EventArgs e)
         {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             this.Text = RenvoiTitreFenetre();
@@ -261,7 +261,7 @@ namespace VisualQualite
             }
         }
 
-        private void FrmVisualOvalide_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+        private void FrmVisualQualite_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
             SaveSettings();
         }
@@ -1455,7 +1455,7 @@ namespace VisualQualite
             }
         }
 
-        private void paramétrageEPopEtRépertoiresToolStripMenuItem2_Click(object sender, EventArgs e)
+        private void paramétrageEPopToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Param frm = new Param();
             frm.Size = new Size(700, 450);

@@ -27,8 +27,8 @@ namespace VisualQualite
         private bool psyRPSA = false;
         private bool psyR3A = false;
         private bool hadDGFHPP = false;
-        private string logFichier1 = string.Empty;
-        private string logFichier2 = string.Empty;
+        private string logFichierResultat = string.Empty;
+        private string logFichierResultatR3A = string.Empty;
 
         #endregion
 
@@ -118,8 +118,8 @@ namespace VisualQualite
         {
             psyR3A = false;
             psyRPSA = false;
-            logFichier1 = string.Empty;
-            logFichier2 = string.Empty;
+            logFichierResultat = string.Empty;
+            logFichierResultatR3A = string.Empty;
             bool isSucceeded = false;
             DateTime dateTraitement = DateTime.Now;
             this.Cursor = Cursors.WaitCursor;
@@ -180,8 +180,8 @@ namespace VisualQualite
                         sw.WriteLine("STATUT DU TRAITEMENT : {0}", isSucceeded ? "SUCCES" : "ECHEC");
                         if (isSucceeded)
                         {
-                            sw.WriteLine(this.logFichier1);
-                            if (!string.IsNullOrWhiteSpace(logFichier2)) sw.WriteLine(this.logFichier2);
+                            sw.WriteLine(this.logFichierResultat);
+                            if (!string.IsNullOrWhiteSpace(logFichierResultatR3A)) sw.WriteLine(this.logFichierResultatR3A);
                         }
                         sw.WriteLine("-------------------------------------------------------------");
                     }
@@ -389,7 +389,7 @@ namespace VisualQualite
             if (rbDaf.Checked) global::VisualQualite.Properties.Settings.Default.Statut = "DGF";
             if (rbOqn.Checked) global::VisualQualite.Properties.Settings.Default.Statut = "OQN";
 
-            global::VisualQualite.Properties.Settings.Default.Champ = GetSelectedChampEmpsi().ToString().ToUpper();
+            global::VisualQualite.Properties.Settings.Default.Champ = GetSelectedChampEpmsi().ToString().ToUpper();
 
             if (rbMCO.Checked == true)
             {
@@ -504,7 +504,7 @@ namespace VisualQualite
             try
             {
                 //récupération des fichiers d'archive
-                string nomFichierZipTraSta = _srvImporter.RecupereFichierValiderEPmsi(finess, Annee, Periode, Statut, RepArch, GetSelectedChampEmpsi());
+                string nomFichierZipTraSta = _srvImporter.RecupereFichierValiderEPmsi(finess, Annee, Periode, Statut, RepArch, GetSelectedChampEpmsi());
 
                 QuateviaZipNetLib zipIn = new QuateviaZipNetLib
                 {
@@ -841,8 +841,8 @@ namespace VisualQualite
                 string nomfichResultAnnPer = string.Format(".{0}.{1}", new string[] { annee, periode });
 
                 string ValoFileName = string.Empty;
-                string ValoFileName2 = string.Empty;
-                string ValoFileName3 = string.Empty;
+                string ValoFilePatternR3A = string.Empty;
+                string ValoFileNameR3A = string.Empty;
                 bool saveValo = true;
                 string sign = string.Empty;
 
@@ -871,29 +871,25 @@ namespace VisualQualite
 
                 #endregion
 
-                string tmpnomfichResultAnn = string.Empty;
+                string ValoFilePattern = string.Empty;
 
                 fictype = this.GetSelectedChamp();
                 switch (fictype)
                 {
                     case Commun.Tools.Champ.MCO:
-                        tmpnomfichResultAnn = "*mco_qual.txt";
-                        tmpnomfichResultAnn = string.Format("*{0}.mco_qual.txt", nomfichResultAnnPer);
+                        ValoFilePattern = string.Format("*{0}.mco_qual.txt", nomfichResultAnnPer);
                         break;
                     case Commun.Tools.Champ.HAD:
-                        tmpnomfichResultAnn = "*had_qual.txt";
+                        ValoFilePattern = "*had_qual.txt";
                         ValoFileName = string.Format("*{0}.had_qual.txt", nomfichResultAnnPer);
                         break;
                     case Commun.Tools.Champ.PSY:
-                        tmpnomfichResultAnn = "*psy_rpsa_qual.txt";
-                        tmpnomfichResultAnn = string.Format("*{0}.psy_rpsa_qual.txt", nomfichResultAnnPer);
+                        ValoFilePattern = string.Format("*{0}.psy_rpsa_qual.txt", nomfichResultAnnPer);
 
-                        ValoFileName2 = "*psy_r3a_qual.txt";
-                        ValoFileName2 = string.Format("*{0}.psy_r3a_qual.txt", nomfichResultAnnPer);
+                        ValoFilePatternR3A = string.Format("*{0}.psy_r3a_qual.txt", nomfichResultAnnPer);
                         break;
                     case Commun.Tools.Champ.SSR:
-                        tmpnomfichResultAnn = "*ssr_qual.txt";
-                        tmpnomfichResultAnn = string.Format("*{0}.ssr_qual.txt", nomfichResultAnnPer);
+                        ValoFilePattern = string.Format("*{0}.ssr_qual.txt", nomfichResultAnnPer);
                         break;
                     default:
                         break;
@@ -901,28 +897,28 @@ namespace VisualQualite
 
                 DirectoryInfo dir = new DirectoryInfo(Etat.RepTravailDefaut.TrimEnd('\\') + @"\tmp\");
 
-                FileInfo[] fichId = dir.GetFiles(tmpnomfichResultAnn);
+                FileInfo[] fichId = dir.GetFiles(ValoFilePattern);
                 if (fichId.Length != 0)
                 {
                     ValoFileName = fichId[0].FullName;
                 }
 
-                if (!string.IsNullOrWhiteSpace(ValoFileName2))
+                if (!string.IsNullOrWhiteSpace(ValoFilePatternR3A))
                 {
-                    fichId = dir.GetFiles(ValoFileName2);
+                    fichId = dir.GetFiles(ValoFilePatternR3A);
                     if (fichId.Length != 0)
                     {
-                        ValoFileName3 = fichId[0].FullName;
+                        ValoFileNameR3A = fichId[0].FullName;
                     }
                 }
 
                 //PSY sans RPSA : seul le fichier R3A est traité
                 if ((!psyRPSA) && psyR3A)
                 {
-                    ValoFileName = ValoFileName3;
-                    ValoFileName3 = string.Empty;
-                    tmpnomfichResultAnn = ValoFileName2;
-                    ValoFileName2 = string.Empty;
+                    ValoFileName = ValoFileNameR3A;
+                    ValoFileNameR3A = string.Empty;
+                    ValoFilePattern = ValoFilePatternR3A;
+                    ValoFilePatternR3A = string.Empty;
                 }
 
                 #region import HPP and STA files
@@ -940,7 +936,7 @@ namespace VisualQualite
                     }
 
                     //controle sur la signature
-                    Quatevia.ePMSI.ePmsiInfo.GetInfoPMSI InfoFichiersAnt = _srvImporter.ChargerInfoPMSI(finess, annee, periode, statut, this.GetSelectedChampEmpsi());
+                    Quatevia.ePMSI.ePmsiInfo.GetInfoPMSI InfoFichiersAnt = _srvImporter.ChargerInfoPMSI(finess, annee, periode, statut, this.GetSelectedChampEpmsi());
                     if (sign != InfoFichiersAnt.SignatureArchive)
                     {
                         //générer l'information sur l'obsolescence du fichier
@@ -951,9 +947,9 @@ namespace VisualQualite
                     }
 
                     //dans le cas d'un PSY r3a on recalcule la signature
-                    if (psyR3A && (!string.IsNullOrWhiteSpace(ValoFileName3)))
+                    if (psyR3A && (!string.IsNullOrWhiteSpace(ValoFileNameR3A)))
                     {
-                        using (StreamReader sr = new StreamReader(ValoFileName3, Encoding.Default))
+                        using (StreamReader sr = new StreamReader(ValoFileNameR3A, Encoding.Default))
                         {
                             //on saute la première ligne
                             sr.ReadLine();
@@ -964,7 +960,7 @@ namespace VisualQualite
                             }
                         }
                         //controle sur la signature
-                        Quatevia.ePMSI.ePmsiInfo.GetInfoPMSI InfoFichiersAnt2 = _srvImporter.ChargerInfoPMSI(finess, annee, periode, statut, this.GetSelectedChampEmpsi());
+                        Quatevia.ePMSI.ePmsiInfo.GetInfoPMSI InfoFichiersAnt2 = _srvImporter.ChargerInfoPMSI(finess, annee, periode, statut, this.GetSelectedChampEpmsi());
                         if (sign != InfoFichiersAnt2.SignatureArchive)
                         {
                             if (System.Windows.Forms.MessageBox.Show("Le fichier de valorisation R3A de votre établissement n'est pas à jour, souhaitez-vous continuer? ", "VisualOvalide", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
@@ -986,7 +982,7 @@ namespace VisualQualite
                                 this.CreateValoFileResultHAD(ValoFileName, finess, string.Format("{0}\\{1}.qualite_{2}.csv", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
                                 break;
                             case Commun.Tools.Champ.PSY:
-                                this.CreateValoFileResultPSY(saveValo ? ValoFileName : string.Empty, ValoFileName3, finess, string.Format("{0}\\{1}.qualite_{2}", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
+                                this.CreateValoFileResultPSY(saveValo ? ValoFileName : string.Empty, ValoFileNameR3A, finess, string.Format("{0}\\{1}.qualite_{2}", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
                                 break;
                             case Commun.Tools.Champ.SSR:
                                 this.CreateValoFileResultSSR(ValoFileName, finess, string.Format("{0}\\{1}.qualite_{2}.csv", OutputDir, nomfichResultSta, GetSelectedChamp().ToString()));
@@ -1128,7 +1124,7 @@ namespace VisualQualite
                         pc.WriteLine("'{0};{1};{2};{3};{4};{5}", r.SignatureSTA, finess, r.NumIndexRSA, r.NumRSS, r.NumAdminSejour, r.TestQual);
                         cpLine += 1;
                     }
-                    logFichier1 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
+                    logFichierResultat = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
                 }
             }
             catch (Exception ex)
@@ -1160,7 +1156,7 @@ namespace VisualQualite
                             pc.WriteLine("'{0};{1};{2};{3};{4};{5};{6}", r.SignatureSTA, finess, r.NumSejourHAD, r.NumSequenceNormalise, r.NumSousSequenceNormalise, r.NumAdminSejour, r.TestQual);
                             cpLine += 1;
                         }
-                        logFichier1 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)"; ;
+                        logFichierResultat = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)"; ;
                     }
                 }
                 else
@@ -1175,7 +1171,7 @@ namespace VisualQualite
                             pc.WriteLine("{0};{1};{2};{3};{4}", finess, r.NumSejourHAD, r.NumSequenceNormalise, r.NumSousSequenceNormalise, r.TestQual);
                             cpLine += 1;
                         }
-                        logFichier1 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
+                        logFichierResultat = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
                     }
                 }
             }
@@ -1206,7 +1202,7 @@ namespace VisualQualite
                         pc.WriteLine("'{0};{1};{2};{3};{4};{5};{6}", r.SignatureSTA, finess, r.NumEntree, r.NumFacture, r.NumSequenceNormalise, r.NumSousSequenceNormalise, r.TestQual);
                         cpLine += 1;
                     }
-                    logFichier1 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
+                    logFichierResultat = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
                 }
             }
             catch (Exception ex)
@@ -1236,7 +1232,7 @@ namespace VisualQualite
                         pc.WriteLine("'{0};{1};{2};{3};'{4};{5}", r.SignatureSTA, finess, r.NumSejour, r.NumAdminSejour, r.Ipp, r.TestQual);
                         cpLine += 1;
                     }
-                    logFichier1 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
+                    logFichierResultat = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
                 }
             }
             catch (Exception ex)
@@ -1266,7 +1262,7 @@ namespace VisualQualite
                         pc.WriteLine("'{0};{1};{2};{3};{4};{5};{6};'{7};{8}", r.SignatureSTA, finess, r.NumOrdre, r.ModeLegalSoins, r.DateActe, r.NatureActe, r.LieuActe, r.Ipp, r.TestQual);
                         cpLine += 1;
                     }
-                    logFichier2 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
+                    logFichierResultatR3A = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
                 }
             }
             catch (Exception ex)
@@ -1296,7 +1292,7 @@ namespace VisualQualite
                         pc.WriteLine("'{0};{1};{2};{3};{4}", r.SignatureSTA, finess, r.NumAdmin, r.NumSemaine, r.TestQual);
                         cpLine += 1;
                     }
-                    logFichier1 = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
+                    logFichierResultat = "FICHIER RESULTAT     : " + ResultFileName + " avec " + cpLine + " ligne(s)";
                 }
             }
             catch (Exception ex)
@@ -1338,7 +1334,7 @@ namespace VisualQualite
             return Commun.Tools.Champ.MCO;
         }
 
-        private Quatevia.ePMSI.ePmsiInfo.EnumParamEpmsi.ChampPMSI GetSelectedChampEmpsi()
+        private Quatevia.ePMSI.ePmsiInfo.EnumParamEpmsi.ChampPMSI GetSelectedChampEpmsi()
         {
             if (rbMCO.Checked == true) return Quatevia.ePMSI.ePmsiInfo.EnumParamEpmsi.ChampPMSI.MCO;
             if (rbHAD.Checked == true) return Quatevia.ePMSI.ePmsiInfo.EnumParamEpmsi.ChampPMSI.HAD;

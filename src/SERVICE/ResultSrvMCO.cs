@@ -87,10 +87,10 @@ namespace VisualQualite.SERVICE
                 foreach (List<object> result in list)
                 {
                     ResultMCO resultMCO = new ResultMCO();
-                    var champ1 = result[0].ToString();
-                    if (champ1.Length < 24)
+                    var signature = result[0].ToString();
+                    if (signature.Length < 24)
                     {
-                        throw new VisualOvalideException("Longueur incorrrecte: '" + champ1 + "' (24 caractères).", new StackFrame().GetMethod().Name);
+                        throw new VisualOvalideException("Longueur incorrrecte: '" + signature + "' (24 caractères).", new StackFrame().GetMethod().Name);
                     }
                     resultMCO.SignatureSTA = Convert.ToString(result[0]).Substring(5, 20);
                     resultMCO.TestQual = Convert.ToString(result[1]);

@@ -713,7 +713,7 @@ namespace VisualQualite.DAL
             }
             else
             {
-                iChampFormat.Valeur = ligne.Split(Convert.ToChar(";"))[iChampFormat.Position];
+                iChampFormat.Valeur = ligne.Split(';')[iChampFormat.Position];
             }
 
             return CreerParametreSQL(iChampFormat);
@@ -741,7 +741,7 @@ namespace VisualQualite.DAL
                 }
                 else
                 {
-                    var temp = ligne.Split(Convert.ToChar(";"));
+                    var temp = ligne.Split(';');
                     if (iChampFormat.Position >= 0)
                     {
                         //suppression du bug des validatrices, non compliance de format PMSI MCO majorsup pour le finess site ==> Champ non renseigné

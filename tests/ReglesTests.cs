@@ -103,11 +103,15 @@ namespace VisualQualite.Tests
         }
 
         [Fact]
-        public void Signature_de_resultat_de_moins_de_24_caracteres_refusee()
+        public void Signature_de_resultat_de_moins_de_25_caracteres_refusee()
         {
-            var ligne = new List<object> { "00001SIGSTA00000000001", "TEST", "0000000001", "RSS", "ADM" };
+            var ligne = new List<object> { "00001SIGSTA0000000000001", "TEST", "0000000001", "RSS", "ADM" };
+            var lignes = new List<List<object>> { ligne };
 
-            Assert.Contains("(24 caractères)", Assert.Throws<VisualOvalideException>(() => new ResultSrvMCO().TransformationEnListObjetMCO(new List<List<object>> { ligne })).Message);
+            Assert.Contains("(25 caractères)", Assert.Throws<VisualOvalideException>(() => new ResultSrvMCO().TransformationEnListObjetMCO(lignes)).Message);
+            Assert.Contains("(25 caractères)", Assert.Throws<VisualOvalideException>(() => new ResultSrvHAD().TransformationEnListObjetHAD_DGF_HPP(lignes)).Message);
+            Assert.Contains("(25 caractères)", Assert.Throws<VisualOvalideException>(() => new ResultSrvHAD().TransformationEnListObjetHAD_DGF(lignes)).Message);
+            Assert.Contains("(25 caractères)", Assert.Throws<VisualOvalideException>(() => new ResultSrvHAD().TransformationEnListObjetHAD_OQN(lignes)).Message);
         }
     }
 }

@@ -126,9 +126,9 @@ namespace VisualQualite.SERVICE
                     ResultHAD_DGF_HPP oRes = new ResultHAD_DGF_HPP();
 
                     string signature = line[0].ToString();
-                    if (signature.Length < 24)
+                    if (signature.Length < 25)
                     {
-                        throw new Commun.VisualOvalideException("Longueur incorrrecte: '" + signature + "' (24 caractères).", new StackFrame().GetMethod().Name);
+                        throw new Commun.VisualOvalideException("Longueur incorrrecte: '" + signature + "' (25 caractères).", new StackFrame().GetMethod().Name);
                     }
 
                     oRes.SignatureSTA = Convert.ToString(line[0]).Substring(5, 20);
@@ -184,9 +184,9 @@ namespace VisualQualite.SERVICE
                     ResultHAD_DGF oRes = new ResultHAD_DGF();
 
                     string signature = line[0].ToString();
-                    if (signature.Length < 24)
+                    if (signature.Length < 25)
                     {
-                        throw new Commun.VisualOvalideException("Longueur incorrrecte: '" + signature + "' (24 caractères).", new StackFrame().GetMethod().Name);
+                        throw new Commun.VisualOvalideException("Longueur incorrrecte: '" + signature + "' (25 caractères).", new StackFrame().GetMethod().Name);
                     }
 
                     oRes.SignatureSTA = Convert.ToString(line[0]).Substring(5, 20);
@@ -316,9 +316,9 @@ namespace VisualQualite.SERVICE
                     ResultHAD_OQN oRes = new ResultHAD_OQN();
 
                     string signature = line[0].ToString();
-                    if (signature.Length < 24)
+                    if (signature.Length < 25)
                     {
-                        throw new Commun.VisualOvalideException("Longueur incorrrecte: '" + signature + "' (24 caractères).", new StackFrame().GetMethod().Name);
+                        throw new Commun.VisualOvalideException("Longueur incorrrecte: '" + signature + "' (25 caractères).", new StackFrame().GetMethod().Name);
                     }
 
                     oRes.SignatureSTA = Convert.ToString(line[0]).Substring(5, 20);

@@ -88,9 +88,9 @@ namespace VisualQualite.SERVICE
                 {
                     ResultMCO resultMCO = new ResultMCO();
                     var signature = result[0].ToString();
-                    if (signature.Length < 24)
+                    if (signature.Length < 25)
                     {
-                        throw new VisualOvalideException("Longueur incorrrecte: '" + signature + "' (24 caractères).", new StackFrame().GetMethod().Name);
+                        throw new VisualOvalideException("Longueur incorrrecte: '" + signature + "' (25 caractères).", new StackFrame().GetMethod().Name);
                     }
                     resultMCO.SignatureSTA = Convert.ToString(result[0]).Substring(5, 20);
                     resultMCO.TestQual = Convert.ToString(result[1]);

@@ -880,8 +880,7 @@ namespace VisualQualite
                         ValoFilePattern = string.Format("*{0}.mco_qual.txt", nomfichResultAnnPer);
                         break;
                     case Commun.Tools.Champ.HAD:
-                        ValoFilePattern = "*had_qual.txt";
-                        ValoFileName = string.Format("*{0}.had_qual.txt", nomfichResultAnnPer);
+                        ValoFilePattern = string.Format("*{0}.had_qual.txt", nomfichResultAnnPer);
                         break;
                     case Commun.Tools.Champ.PSY:
                         ValoFilePattern = string.Format("*{0}.psy_rpsa_qual.txt", nomfichResultAnnPer);

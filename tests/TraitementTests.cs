@@ -73,7 +73,8 @@ namespace VisualQualite.Tests
                 { Prefixe + ".tra", new[] { "ENT000001" + "FAC000001" + "00001" + "00002" + "0001" + "0002" } },
                 { Prefixe + ".sta", new[] { "123456789" + "00001" + "00002" + "0001" + "0002" + sig } } });
             Transmission("HAD", "OQN", sauvegarde, new Dictionary<string, string[]> {
-                { Prefixe + ".had_qual.txt", new[] { sig + ";a;b;c;d;e;TEST_O" } } });
+                { Prefixe + ".had_qual.txt", new[] { sig + ";a;b;c;d;e;TEST_O" } },
+                { Finess + ".2022.2.had_qual.txt", new[] { sig + ";a;b;c;d;e;TEST_AUTRE_PERIODE" } } });
 
             Assert.Equal(new[] {
                 "SIGNATURESTA;FINESS;NUMENTREE;NUMFACTURE;NUMSEQUENCENORMALISE;NUMSOUSSEQUENCENORMALISE;TESTQUAL",

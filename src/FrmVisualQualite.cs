@@ -857,8 +857,7 @@ namespace VisualQualite
                 zip.OutputFolder = Etat.RepTravailDefaut + @"tmp\";
                 if (File.Exists(zip.ZipFileName) == false)
                 {
-                    MessageBox.Show("Aucun fichier de valorisation n'a été trouvé pour votre établissement! Le traitement va s'arrêter.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
+                    throw new Exception("Aucun fichier de valorisation n'a été trouvé pour votre établissement! Le traitement va s'arrêter.");
                 }
                 try
                 {
